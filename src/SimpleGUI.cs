@@ -121,7 +121,7 @@ public class SimpleGUI : MonoBehaviour
 
 	private int InitialAngle;
 	
-	private CamSmoothFollow camfollow;
+	private SmoothFollowCSharp camfollow;
 	
 	private CarMain carmain_Script;
 	
@@ -257,7 +257,7 @@ public class SimpleGUI : MonoBehaviour
 
 		camcontrol = (CameraControl)Camera.main.GetComponent("CameraControl");
 
-		camfollow = MapCamera.GetComponent<CamSmoothFollow>();
+		camfollow = MapCamera.GetComponent<SmoothFollowCSharp>();
 
 		carmain_Script = (CarMain)GameObject.Find( "Main").GetComponent( "CarMain");
 

@@ -16,6 +16,8 @@ public class SmoothFollowCSharp : MonoBehaviour {
 	// How fast the height and the rotation are damped
 	public float heightDamping = 2.0f;
 	public float rotationDamping = 3.0f;
+	// Set by SimpleGUI while the game is paused
+	public bool ispause;
 	
 	void  Start (){
 
@@ -25,8 +27,8 @@ public class SmoothFollowCSharp : MonoBehaviour {
 	}
 	
 	void  LateUpdate (){
-		// Early out if we don't have a target
-		if (!target)
+		// Early out if we don't have a target, or while paused
+		if (!target || ispause)
 			return;
 		
 		// Calculate the current rotation angles
