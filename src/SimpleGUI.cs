@@ -296,12 +296,7 @@ public class SimpleGUI : MonoBehaviour
 			return;
 		}
 
-		// At checkpoint 6 the value is left as is, so the counting below adds to the previous
-		// frame's placing instead of starting from 1.
-		if(playerScript.checkPoint != 6)
-		{
-			position = 1;
-		}
+		position = 1;
 
 		// Each rival counts as ahead if it has passed more checkpoints, or, on the same
 		// checkpoint, if the player lies behind it (negative z in that car's local space).

@@ -188,6 +188,11 @@ public class RaceTests
 		AI_Script1.triggercrossed = false;
 		Engine.Frame(0.02f);
 		Assert.Equal("2", gui.playerpos.text);
+
+		// On checkpoint 6 with two rivals ahead there, the placing stays 3 frame after frame.
+		car.checkPoint = gui.allCars[1].checkPoint = gui.allCars[2].checkPoint = 6;
+		Run(0.1f);
+		Assert.Equal("3", gui.playerpos.text);
 	}
 
 	[Fact]
