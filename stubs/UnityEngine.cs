@@ -263,7 +263,7 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved }
 
 	public enum RuntimePlatform { Android, WindowsEditor }
 
@@ -376,7 +376,7 @@ namespace UnityEngine
 		public bool IsPlaying (string name) { return playing == name; }
 	}
 
-	public enum PlayMode { StopSameLayer, StopAll }
+	public enum PlayMode { StopAll }
 
 	public class AudioSource : Behaviour
 	{
