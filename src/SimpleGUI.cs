@@ -547,10 +547,9 @@ public class SimpleGUI : MonoBehaviour
 						AudioListener.volume = 1;
 				}
 
-		// Music plays whatever the setting; when it is off, the volume is not raised here, though
-		// the SoundOn branch below may still set it to 1.
+		// When music is off it stays stopped, though the SoundOn branch below may still set the volume to 1.
 		if (PlayerPrefs.GetString("MusicOn") == "False") {
-			bgMusic.audio.Play ();
+			bgMusic.audio.Stop ();
 		}
 
 		if (PlayerPrefs.GetString("SoundOn") == "False") {

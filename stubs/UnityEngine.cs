@@ -383,6 +383,8 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 
 		public void Play () { isPlaying = true; }
+
+		public void Stop () { isPlaying = false; }
 	}
 
 	public class LensFlare : Behaviour
