@@ -58,7 +58,7 @@ public class SimpleGUI : MonoBehaviour
 	private Color currentBlendColor;
 	private Color orangeColor;
 	private Color greyColor;
-	private Texture2D t;
+	private Texture2D overlayTexture;
 
 	public Transform[] waypoints;
 
@@ -226,7 +226,7 @@ public class SimpleGUI : MonoBehaviour
 
 		greyColor = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 
-		t = new Texture2D(1,1);
+		overlayTexture = new Texture2D(1,1);
 		
 		playerScript = player.GetComponent<frictionEffect>();
 
@@ -467,7 +467,7 @@ public class SimpleGUI : MonoBehaviour
 
 			currentBlendColor = orangeColor;
 			GUI.color = currentBlendColor;
-			GUI.DrawTexture (new Rect(0,0, Screen.width, Screen.height), t);
+			GUI.DrawTexture (new Rect(0,0, Screen.width, Screen.height), overlayTexture);
 		}
 
 		if (!CarControl.nitroboost && !playerScript.wreck) {
@@ -478,7 +478,7 @@ public class SimpleGUI : MonoBehaviour
 						
 			currentBlendColor = greyColor;
 			GUI.color = currentBlendColor;
-			GUI.DrawTexture (new Rect(0,0, Screen.width, Screen.height), t);
+			GUI.DrawTexture (new Rect(0,0, Screen.width, Screen.height), overlayTexture);
 		}
 
 		// Game over applies only to mission 5, once the lap is done with health at 99 or below.
